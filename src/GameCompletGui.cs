@@ -337,8 +337,8 @@ public class GameCompletGui :MonoBehaviour{
 	{
 		WWW www;
 
-		// The mode is sent as its enum number: Classic 1, TimeAttack 2, GoalAttack 3.
-		www = new WWW(ScoreScene.GetScoreLink((int)GameModel._GamePlayMode));
+		// Board 1 is Classic, the timed boards are TimeSelected+1, as in SubmitButtonClicked.
+		www = new WWW(ScoreScene.GetScoreLink(GameModel._GamePlayMode==GameModel.PlayMode.Classic?1:GameModel._TimeSelected+1));
 		StartCoroutine(WaitForRequest(www));
 	}
 	

@@ -339,7 +339,7 @@ public class InitializeAddHandler : MonoBehaviour
 	/// continues to it. For full versions, Exit or an empty screen quits. Without ads, Start and
 	/// Middle load the screen and Exit quits.
 	/// </summary>
-	public  static void StartSkipFullAdd(AddPosition position, string screen)
+	public  static void StartSkipFullAdd(AddPosition position, string screen = null)
 	{
 		_Screen = screen;
 		

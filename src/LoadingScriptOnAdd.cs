@@ -5,7 +5,7 @@ using System.Collections;
 /// Same loader as LoadingScreen, but it continues to the scene StartSkipFullAdd stored in
 /// InitializeAddHandler._Screen.
 /// </summary>
-public class LoadingScriptOnAdd : MonoBehaviour 
+public class LoadingScriptOnAdd : MonoBehaviour, GoogleCallBack
 {
 	public static bool _isLaodingScene = false;
 	[SerializeField]
@@ -38,6 +38,19 @@ public class LoadingScriptOnAdd : MonoBehaviour
 		float _Width = ScaleX(mTextureProcessing[0].width);
 		float _Height = ScaleY(mTextureProcessing[0].height);
 		_mRectProcessing = new Rect((_ScreenWidth - _Width)/2, (_ScreenHeight - _Height)/2, _Width, _Height);
+		InitializeAddHandler._GoogleIntertitalFullAd.ShowInterstitialAd(this);
+	}
+
+	/// <summary>
+	/// The full-screen ad is shown as the scene starts; when it closes the loader goes on, or the app
+	/// quits after the exit ad.
+	/// </summary>
+	public void closedCallBack()
+	{
+		if(InitializeAddHandler.mAddPosition == InitializeAddHandler.AddPosition.Exit)
+			Application.Quit();
+		else
+			_isLaodingScene = true;
 	}
 	
 	void FixedUpdate()

@@ -1,0 +1,24 @@
+// Stand-in for Google's mobile ads SDK: the request and size types that the vendored client
+// interfaces take. The SDK and its ad servers are not on this machine.
+namespace GoogleMobileAds.Api
+{
+	/// <summary>The size of a banner.</summary>
+	public class AdSize
+	{
+		public static readonly AdSize Banner = new AdSize(320, 50);
+
+		public int Width { get; }
+		public int Height { get; }
+
+		public AdSize(int width, int height)
+		{
+			Width = width;
+			Height = height;
+		}
+	}
+
+	/// <summary>A request for one ad.</summary>
+	public class AdRequest
+	{
+	}
+}
