@@ -5,16 +5,7 @@ namespace GoogleMobileAds.Api
 	/// <summary>The size of a banner.</summary>
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize(320, 50);
-
-		public int Width { get; }
-		public int Height { get; }
-
-		public AdSize(int width, int height)
-		{
-			Width = width;
-			Height = height;
-		}
+		public static readonly AdSize Banner = new AdSize();
 	}
 
 	/// <summary>A request for one ad.</summary>

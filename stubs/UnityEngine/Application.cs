@@ -141,14 +141,13 @@ namespace UnityEngine
 		public bool isDone => _Request.IsCompleted;
 		public string error => _Request.Result.error;
 		public string text => System.Text.Encoding.UTF8.GetString(_Request.Result.body);
-		public byte[] bytes => _Request.Result.body;
 
 		/// <summary>A texture of the image's size, read from its PNG header.</summary>
 		public Texture2D texture
 		{
 			get
 			{
-				var b = bytes;
+				var b = _Request.Result.body;
 				int Be(int i) => b.Length >= i + 4 ? b[i] << 24 | b[i + 1] << 16 | b[i + 2] << 8 | b[i + 3] : 8;
 				return new Texture2D(Be(16), Be(20)) { name = Path.GetFileName(new Uri(url).AbsolutePath) };
 			}
