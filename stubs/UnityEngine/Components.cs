@@ -15,9 +15,9 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; } = new Material();
 
-		internal override Component CloneFor(GameObject owner)
+		internal override Component CloneFor()
 		{
-			var clone = (Renderer)base.CloneFor(owner);
+			var clone = (Renderer)base.CloneFor();
 			clone.material = new Material { mainTexture = material.mainTexture };
 			return clone;
 		}

@@ -33,7 +33,7 @@ namespace UnityEngine
 			foreach (var c in original.components)
 			{
 				if (c is Transform) continue;
-				clone.Attach(c.CloneFor(clone));
+				clone.Attach(c.CloneFor());
 			}
 			return clone;
 		}
@@ -93,7 +93,7 @@ namespace UnityEngine
 		public GUIText guiText => gameObject.guiText;
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
-		internal virtual Component CloneFor(GameObject owner) => (Component)MemberwiseClone();
+		internal virtual Component CloneFor() => (Component)MemberwiseClone();
 	}
 
 	public class Behaviour : Component
@@ -110,7 +110,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
 		/// <summary>A new instance (its own field initializers), then the serialized and public fields of the original.</summary>
-		internal override Component CloneFor(GameObject owner)
+		internal override Component CloneFor()
 		{
 			var clone = (MonoBehaviour)Activator.CreateInstance(GetType());
 			for (var t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
