@@ -193,6 +193,7 @@ public class SubmitScore : MonoBehaviour
 				GameModel._GameScene=GameModel.GameScene.Level;
 				Application.LoadLevel("MainMenu");
 				_isAlerShowing=false;
+				isSubmitScorePopupIsOpen=false;
 				GameModel._GameState=GameModel.GameState.GameStatePlaying;
 			break;
 		}
@@ -261,7 +262,7 @@ public class SubmitScore : MonoBehaviour
 				if(mCountry=="other" ||mCountry=="Not Found" || mCountry=="OTHER" || mCountry=="Other")
 				{
 					
-					_AlertMessege=maxString12(RemoveSpaceAndOtherSymbol(FirstCharToUpper(mPlayerName)))+" has highest score "+mScore+".\nNow its your turn :)";
+					_AlertMessege=maxString12(RemoveSpaceAndOtherSymbol(FirstCharToUpper(mName)))+" has highest score "+mScore+".\nNow its your turn :)";
 				}else{
 					_AlertMessege="Hello! \n\n"+maxString12(RemoveSpaceAndOtherSymbol(FirstCharToUpper(mPlayerName)))+" ,\n"+RemoveSpaceAndOtherSymbol(FirstCharToUpper(mName))+" from "+RemoveSpaceAndOtherSymbol(mCountry)+"\nhas highest score "+mScore+".\n Now its your turn :)";
 				}
@@ -393,6 +394,7 @@ public class SubmitScore : MonoBehaviour
 					{
 						GameModel._GameScene=GameModel.GameScene.Level;
 						Application.LoadLevel("MainMenu");
+						isSubmitScorePopupIsOpen=false;
 						
 					}
 				}

@@ -225,6 +225,12 @@ public class JobTests : GameTest
 		Run("tap 240 523");
 		Assert.Contains("[scene] MainMenu", Printed.Substring(Printed.IndexOf("[scene] MainGame")));
 		Assert.Contains("texture Level/choose1", Screen);
+		Play(1);
+		GameModel._GameState = GameModel.GameState.GameStateCompleted;
+		Run("wait 0.1");
+		Assert.Contains("label <color=White>SCORE:   30</color>", Screen);
+		Assert.Contains("texture GameCompleted/1 (190, 241, 100, 50)", Screen);
+		Assert.DoesNotContain("_TexturePopup", Screen);
 	}
 
 	[Fact]

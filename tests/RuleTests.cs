@@ -81,13 +81,14 @@ public class RuleTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 11, "Hello! \n\nBob! you have highest\n\nscore in the World.")]
-	[InlineData(1, 11, "Hello! \n\nBob! You are among\nthe top 10 scorers in the world :)")]
-	[InlineData(10, 11, "Hello! \n\nBob ,\nAnn from India\nhas highest score 50.\n Now its your turn :)")]
-	public void SubmitScore_RankMessages(int better, int score, string message)
+	[InlineData(0, 11, "India", "Hello! \n\nBob! you have highest\n\nscore in the World.")]
+	[InlineData(1, 11, "India", "Hello! \n\nBob! You are among\nthe top 10 scorers in the world :)")]
+	[InlineData(10, 11, "India", "Hello! \n\nBob ,\nAnn from India\nhas highest score 50.\n Now its your turn :)")]
+	[InlineData(10, 11, "Other", "Ann has highest score 50.\nNow its your turn :)")]
+	public void SubmitScore_RankMessages(int better, int score, string country, string message)
 	{
 		Posted(1, "Low", "Kenya", 1);
-		if (better > 0) Posted(1, "Ann", "India", 50);
+		if (better > 0) Posted(1, "Ann", country, 50);
 		for (int i = 1; i < better; i++) Posted(1, "P" + i, "Kenya", 40);
 		Start();
 		ToMenu();
