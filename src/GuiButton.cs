@@ -44,15 +44,22 @@ public class GuiButton  {
 	
 	public GuiButton(Texture2D normal, Texture2D pressed, Rect rect, int buttonId)
 	{
-		
+		_ButtonNormal=normal;
+		_ButtonPressed=pressed;
+		ButtonId=buttonId;
+		_RectButton=rect;
 	}
 	public GuiButton(Texture2D normal,Texture2D pressed,float x,float y,float width,float height,int buttonId)
 	{
+		_ButtonNormal=normal;
+		_ButtonPressed=pressed;
+		ButtonId=buttonId;
+		_RectButton=new Rect(ScaleX(x),ScaleY(y),ScaleX(width),ScaleY(height));
 	}
 	public GuiButton(Texture2D normal,int buttonId){
 		_ButtonNormal=normal;
 		ButtonId=buttonId;
-		_RectButton=new Rect();
+		_RectButton=new Rect(0,0,ScaleX(_ButtonNormal.width),ScaleY(_ButtonNormal.height));
 	}
 
 	public GuiButton(string normal,float x,float y,int buttonId){
@@ -64,7 +71,7 @@ public class GuiButton  {
 	 public GuiButton(Texture2D normal,float x,float y,int buttonId){
 		_ButtonNormal=normal;
 		ButtonId=buttonId;
-		_RectButton=new Rect();
+		_RectButton=new Rect(ScaleX(x),ScaleY(y),ScaleX(_ButtonNormal.width),ScaleY(_ButtonNormal.height));
 	}
 	public GuiButton(Texture2D normal,Rect rect,int buttonId)
 	{
@@ -76,7 +83,7 @@ public class GuiButton  {
 	{
 		_ButtonNormal=normal;
 		ButtonId=buttonId;
-		_RectButton=new Rect();
+		_RectButton=new Rect(ScaleX(x),ScaleY(y),ScaleX(width),ScaleY(height));
 	} 
 
 

@@ -139,13 +139,20 @@ public class InitializeAddHandler : MonoBehaviour
 		_OperatingSystem = SystemInfo.operatingSystem;
 		
 		// Stays NOKIA unless the Java call returns; it becomes GOOGLE_PLAY only after getDeviceId
-		// succeeds.
+		// succeeds. The telephony service comes from the activity; off Android the call throws.
 		mActiveClient = NOKIA;
 		
-		AndroidJavaObject mPhoneTelephoneyManager = new AndroidJavaObject("android.telephony.TelephonyManager");
-        IMEI = mPhoneTelephoneyManager.Call<string>("getDeviceId");
-		
-		mActiveClient = GOOGLE_PLAY;		
+		try
+		{
+			AndroidJavaObject mActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaObject mPhoneTelephoneyManager = mActivity.Call<AndroidJavaObject>("getSystemService", "phone");
+			IMEI = mPhoneTelephoneyManager.Call<string>("getDeviceId");
+			
+			mActiveClient = GOOGLE_PLAY;
+		}
+		catch
+		{
+		}
 	}
 	
 	private void checkApplicationisBlockedOrNot()

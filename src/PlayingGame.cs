@@ -359,7 +359,7 @@ public class PlayingGame : MonoBehaviour
 
                 _RectOver.y += ScaleY(10);
                 // This uses count == 0, so the pause happens only once; count is shared with the
-                // goal popup animation.
+                // goal popup animation, which sets it back to 0 when the popup has left the screen.
                 if (_RectOver.y >= (_ScreenHeight - _RectOver.height) / 2 && count == 0)
                 {
                     _direction = true;
@@ -447,7 +447,7 @@ public class PlayingGame : MonoBehaviour
 					
 					_RectGoal.y = -_RectGoal.height;
 					_isDown=false;
-					
+					count = 0;
 					isShowingPopup = false;
 				}
 			}
@@ -472,8 +472,8 @@ public class PlayingGame : MonoBehaviour
                 GameModel._GameTimeLeft -= 1;
 				if(GameModel._GamePlayMode ==GameModel.PlayMode.GoalAttack)
 				{
-					// In GoalAttack, any second that passes with no goal scored resets the game
-					// and shows the popup again.
+					// In GoalAttack, _BallScored counts the goals still needed: once it is 0 the
+					// target is met, and a harder round starts with the popup shown again.
 					if(GameModel._BallScored==0)
 					{
 						GameModel.ResetAgainGame();

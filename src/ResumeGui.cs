@@ -52,8 +52,8 @@ public class ResumeGui : MonoBehaviour
 
         switch (id)
         {
-            // A new game clears the popup, game-over and basket flags and resets the model before
-            // switching back to the Playing state.
+            // A new game shows the goal popup again, clears the game-over and basket flags and
+            // resets the model before switching back to the Playing state.
             case BUTTON_ID_NEWGAME:
                 InitializeAddHandler._GoogleBannerTopAd.HideGoogleBanner();
                 InitializeAddHandler._GoogleBannerBottomAd.HideGoogleBanner();

@@ -10,6 +10,7 @@ public class SplashScene : MonoBehaviour {
 	
 	private int _ScreenWidth;
 	private int _ScreenHeight;
+	private bool _isLoading;
 
 	#endregion
 	/// <summary>
@@ -28,10 +29,11 @@ public class SplashScene : MonoBehaviour {
 	#region MyRegion
 	void FixedUpdate()
 	{
-		// Time.time counts from application start. This fires once three seconds have passed, and
-		// again on every later fixed step while the scene is still the splash.
-		if(Time.time>3)
+		// Time.time counts from application start. This fires once, on the first fixed step after
+		// three seconds have passed, though the splash stays until the next scene has loaded.
+		if(Time.time>3 && !_isLoading)
 		{
+			_isLoading=true;
 			InitializeAddHandler.StartSkipFullAdd(InitializeAddHandler.AddPosition.Start,"MainMenu");
 			GameModel._GameScene=GameModel.GameScene.SoundPopup;
 		}

@@ -233,7 +233,10 @@ public class SubmitScore : MonoBehaviour
 		if(str!=null)
 		{
 			// The last five characters of the reply are dropped before splitting it into
-			// name#country#score#rank; fewer than four fields throws.
+			// name#country#score#rank; a shorter reply, fewer than four fields or a rank that is not
+			// a number keeps the failure text.
+			try
+			{
 			str=str.Remove(str.Length-5,5);
 			
 			string[] ssScoreList = str.Split('#');
@@ -270,6 +273,10 @@ public class SubmitScore : MonoBehaviour
 			}else{
 				tempTitle="Congratulations";
 				_AlertMessege="Hello! \n\n"+maxString12(RemoveSpaceAndOtherSymbol(FirstCharToUpper(mPlayerName)))+"! You are among\nthe top 10 scorers in the world :)";
+			}
+			}
+			catch
+			{
 			}
 		}
 	}

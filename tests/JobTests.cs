@@ -13,6 +13,7 @@ public class JobTests : GameTest
 		Assert.Contains("texture _TextureBg", Screen);
 		Assert.DoesNotContain("[scene] AddvertismentScene", Printed);
 		Assert.Equal(SystemInfo.deviceName, InitializeAddHandler._DeviceName);
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, InitializeAddHandler.IMEI);
 		Run("wait 0.5");
 		Assert.Contains("[ad] interstitial open (full7)", Printed);
 		Run("back", "wait 1.5");

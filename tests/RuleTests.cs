@@ -99,14 +99,16 @@ public class RuleTests : GameTest
 		Assert.Contains("label <color=White>" + message + "</color>", Screen);
 	}
 
-	[Fact]
-	public void SubmitScore_ConnectionFailureMessage()
+	[Theory]
+	[InlineData(null)]
+	[InlineData("Server busy<br/>")]
+	public void SubmitScore_ConnectionFailureMessage(string reply)
 	{
 		Start();
 		ToMenu();
 		Play(1);
 		var submit = Camera.main.GetComponent<SubmitScore>();
-		typeof(SubmitScore).GetMethod("ShowingMsg", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(submit, new object[] { null });
+		typeof(SubmitScore).GetMethod("ShowingMsg", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(submit, new object[] { reply });
 		Assert.Equal("Unable to establish connection.\n\n Please try again!",
 			typeof(SubmitScore).GetField("_AlertMessege", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(submit));
 	}

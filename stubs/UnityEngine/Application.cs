@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's application services (Application, Debug, PlayerPrefs, SystemInfo,
-// AndroidJavaObject, TouchScreenKeyboard, WWW, coroutine yields). What a device would show is printed.
+// AndroidJavaObject, AndroidJavaClass, TouchScreenKeyboard, WWW, coroutine yields). What a device would
+// show is printed.
 // The engine and the phone are not on this machine.
 using System;
 using System.Collections.Generic;
@@ -68,13 +69,25 @@ namespace UnityEngine
 		public static string operatingSystem => RuntimeInformation.OSDescription;
 	}
 
-	/// <summary>The phone is not here: a call answers for this machine.</summary>
+	/// <summary>The phone is not here: the activity and its phone service answer for this machine. As on a
+	/// device, a system service is got from the activity, not made directly.</summary>
 	public class AndroidJavaObject
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
+		private readonly string _Class;
 
-		public T Call<T>(string methodName, params object[] args) =>
-			methodName == "getDeviceId" && typeof(T) == typeof(string) ? (T)(object)SystemInfo.deviceUniqueIdentifier : default;
+		internal AndroidJavaObject(string className) { _Class = className; }
+
+		public T Call<T>(string methodName, params object[] args) => (T)(methodName == "getSystemService" && _Class == "activity" && "phone".Equals(args[0])
+			? new AndroidJavaObject("android.telephony.TelephonyManager")
+			: methodName == "getDeviceId" && _Class == "android.telephony.TelephonyManager" ? SystemInfo.deviceUniqueIdentifier : (object)default(T));
+	}
+
+	/// <summary>UnityPlayer, whose currentActivity is the one static read.</summary>
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+
+		public T GetStatic<T>(string fieldName) => (T)(object)(fieldName == "currentActivity" ? new AndroidJavaObject("activity") : null);
 	}
 
 	/// <summary>The on-screen keyboard; the host types into the open one, which then closes.</summary>
