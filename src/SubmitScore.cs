@@ -155,16 +155,16 @@ public class SubmitScore : MonoBehaviour
 			return;
 		switch(id)
 		{
-			case 1:
+			case BUTTON_ID_EDITNAME:
 				// The name is cleared before the keyboard opens, so editing starts from an empty
 				// field.
 				mPlayerName=string.Empty;
 				keyboardName = TouchScreenKeyboard.Open(mPlayerName);
 			break;
-			case 2:
+			case BUTTON_ID_EDITCOUNTRY:
 				_isCountryListShowing=true;
 			break;
-			case 3:
+			case BUTTON_ID_SUBMIT:
 				
 				if(!string.IsNullOrEmpty(mPlayerName) && mPlayerName.CompareTo("Not Found")!=0)
 				{
@@ -189,7 +189,7 @@ public class SubmitScore : MonoBehaviour
 				
 			break;
 			
-			case 4:
+			case BUTTON_ID_OK:
 				GameModel._GameScene=GameModel.GameScene.Level;
 				Application.LoadLevel("MainMenu");
 				_isAlerShowing=false;
