@@ -335,10 +335,8 @@ public class GameCompletGui :MonoBehaviour{
 
 	private void GetSCoreData()
 	{
-		WWW www;
-
 		// Board 1 is Classic, the timed boards are TimeSelected+1, as in SubmitButtonClicked.
-		www = new WWW(ScoreScene.GetScoreLink(GameModel._GamePlayMode==GameModel.PlayMode.Classic?1:GameModel._TimeSelected+1));
+		WWW www = new WWW(ScoreScene.GetScoreLink(GameModel._GamePlayMode==GameModel.PlayMode.Classic?1:GameModel._TimeSelected+1));
 		StartCoroutine(WaitForRequest(www));
 	}
 	
@@ -350,9 +348,8 @@ public class GameCompletGui :MonoBehaviour{
 		// check for errors
 		if (www.error == null)
 		{
-			string str = www.text;
 			Debug.Log("WWW Ok!: " + www.text);
-			GetAllNameScoreAndCountry(str);
+			GetAllNameScoreAndCountry(www.text);
 		} else {
 			Debug.Log("WWW Error: "+ www.error);
 		}    
@@ -448,8 +445,7 @@ public class GameCompletGui :MonoBehaviour{
 		// Null or empty input gives "Not Found"; e.g. "india" gives "India".
 		if(!string.IsNullOrEmpty(input))
 		{
-			string returnstr=input.Substring(0,1).ToString().ToUpper() + input.Substring(1,input.Length-1);
-			return returnstr;
+			return input.Substring(0,1).ToUpper() + input.Substring(1,input.Length-1);
 		}
 		return   "Not Found";
 	}
@@ -457,7 +453,7 @@ public class GameCompletGui :MonoBehaviour{
 	{
 		// Encodes text in the parser's format: '#' would split fields, and spaces travel as '_'.
 		str=   str.Replace('#','_');
-		return  str=str.Replace(' ','_');
+		return  str.Replace(' ','_');
 	}
 
 	/// <summary>

@@ -578,9 +578,8 @@ public class ScoreScene : MonoBehaviour
 		// flags are fetched.
 		if (www.error == null)		
         {
-            string	message = www.text;															//if no error then store the output string form the server
 			Debug.Log("WWW Ok! get text from server: " + www.text);
-			GetAllNameScoreAndCountry(message);													//parse the data to get all the string from the the server properly
+			GetAllNameScoreAndCountry(www.text);													//parse the data to get all the string from the the server properly
 		}else														
     	{
 			Debug.Log("WWW Error: in respond in server "+ www.error);
@@ -675,7 +674,7 @@ public class ScoreScene : MonoBehaviour
 		string strInput=_FlagPageUrl+ RemoveSpace(mCountry[_ScoreArrayIndex][mFlagIndex]) +"&count="+Time.time;
 		WWW link = new WWW(strInput.Trim());
     	// Step one of two: this request returns the image address as text.
-    	Coroutine link2=StartCoroutine(WaitForRequestFlagLink(link));
+    	StartCoroutine(WaitForRequestFlagLink(link));
 		}
 	}
 	/// <summary>
@@ -702,8 +701,7 @@ public class ScoreScene : MonoBehaviour
 	// check for errors
 	if (www.error == null)
     {
-       	string message = www.text;																	//Getting the flag text
-		GetFlagTextureFromServer(message);															//starting new coroutine to get flag texture
+		GetFlagTextureFromServer(www.text);															//starting new coroutine to get flag texture
 	} else {
 		Debug.Log("WWW Error: "+ www.error);
 	}
@@ -754,8 +752,7 @@ public class ScoreScene : MonoBehaviour
 		// Null or empty input returns "Not Found" instead of throwing.
 		if(!string.IsNullOrEmpty(input))
 		{
-		string str=input.Substring(0,1).ToString().ToUpper()+input.Substring(1,input.Length-1);
-		return str;
+		return input.Substring(0,1).ToUpper()+input.Substring(1,input.Length-1);
 		}
 		return "Not Found";
 	}
@@ -767,7 +764,7 @@ public class ScoreScene : MonoBehaviour
 	string ReplaceSpaceAndOtherSymbol(string str)
 	{
 		str=str.Replace('#','_');
-		return str=str.Replace(' ','_');
+		return str.Replace(' ','_');
 	}
 	/// <summary>
 	/// Maxs the string12.

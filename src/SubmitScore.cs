@@ -207,8 +207,7 @@ public class SubmitScore : MonoBehaviour
 		// check for errors
 		if (www.error == null)
 		{
-			string thisScore = www.text;
-			ShowingMsg(thisScore);
+			ShowingMsg(www.text);
 			Debug.Log("WWW Ok!: " + www.text);
 		} else {
 			Debug.Log("WWW Error: "+ www.error);
@@ -298,7 +297,7 @@ public class SubmitScore : MonoBehaviour
 	string FirstCharToUpper(string input)
 	{
 		if (!string.IsNullOrEmpty(input))
-			return input.Substring(0,1).ToString().ToUpper() + input.Substring(1, input.Length - 1);
+			return input.Substring(0,1).ToUpper() + input.Substring(1, input.Length - 1);
 		// Empty or null input shows as "Not Found" rather than failing on Substring.
 		return "Not Found";
 	}
@@ -465,8 +464,7 @@ public class SubmitScore : MonoBehaviour
 		// check for errors
 		if (www.error == null)
 		{
-			string thisScore = www.text;
-			GetFlagTextureFromServer(thisScore);
+			GetFlagTextureFromServer(www.text);
 			Debug.Log("WWW Ok!: " + www.text);
 		} else {
 			Debug.Log("WWW Error: "+ www.error);
@@ -490,7 +488,6 @@ public class SubmitScore : MonoBehaviour
 			// The downloaded image is written into _TextureFlag, which starts as the serialized
 			// thumbnail texture.
 			www.LoadImageIntoTexture(_TextureFlag);
-			string thisScore = www.text;
 			Debug.Log("WWW Ok!: " + www.text);
 		} else {
 			Debug.Log("WWW Error: "+ www.error);
@@ -511,8 +508,7 @@ public class SubmitScore : MonoBehaviour
 		// check for errors
 		if (www.error == null)
 		{
-			string thisScore = www.text;
-			mCountryName=thisScore;
+			mCountryName=www.text;
 			PlayerPrefs.SetString("Country",mCountryName);
 			GetFlagfromServer();
 			Debug.Log("WWW Ok!: " + www.text);
