@@ -671,8 +671,8 @@ public class ScoreScene : MonoBehaviour
 		{
 		// Spaces become '_' for the query string. "&count=" carries Time.time, so each request has
 		// a different query string.
-		string strInput=_FlagPageUrl+ RemoveSpace(mCountry[_ScoreArrayIndex][mFlagIndex]) +"&count="+Time.time;
-		WWW link = new WWW(strInput.Trim());
+		string uriForFlag=_FlagPageUrl+ RemoveSpace(mCountry[_ScoreArrayIndex][mFlagIndex]) +"&count="+Time.time;
+		WWW link = new WWW(uriForFlag.Trim());
     	// Step one of two: this request returns the image address as text.
     	StartCoroutine(WaitForRequestFlagLink(link));
 		}

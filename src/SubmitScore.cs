@@ -172,17 +172,17 @@ public class SubmitScore : MonoBehaviour
 					// string; RemoveSpaceAndOtherSymbol turns them back for display.
 					string tempName=mPlayerName.Replace(' ','_');
 					string tempCountry=mCountryName.Replace(' ','_');
-					int temp=1;
+					int mode=1;
 					if(GameModel._GamePlayMode==GameModel.PlayMode.Classic)
 					{
-						temp=1;
+						mode=1;
 					}else{
 						
 						// Score board index: 1 for Classic, otherwise the selected time plus one.
-						temp=GameModel._TimeSelected+1;
+						mode=GameModel._TimeSelected+1;
 					}
 					
-					string uriForScore = ScoreScene.GetScoreLink(temp)+"&Name="+tempName+"&Country="+tempCountry+"&Score="+GameModel._TotalScore;
+					string uriForScore = ScoreScene.GetScoreLink(mode)+"&Name="+tempName+"&Country="+tempCountry+"&Score="+GameModel._TotalScore;
 					WWW www2 = new WWW(uriForScore); 
 					StartCoroutine(WaitForRequest(www2));
 				}
@@ -238,11 +238,11 @@ public class SubmitScore : MonoBehaviour
 			{
 			str=str.Remove(str.Length-5,5);
 			
-			string[] ssScoreList = str.Split('#');
-			string mName=ssScoreList[0];
-			string mCountry=ssScoreList[1];
-			string mScore=ssScoreList[2];
-			string mRank=ssScoreList[3];
+			string[] scoreList = str.Split('#');
+			string mName=scoreList[0];
+			string mCountry=scoreList[1];
+			string mScore=scoreList[2];
+			string mRank=scoreList[3];
 			Debug.Log("mName"+mName+"mCountry"+mCountry+"mScore"+mScore+"mRank"+mRank);
 			
 			int rank=int.Parse(mRank);
@@ -443,8 +443,8 @@ public class SubmitScore : MonoBehaviour
 	private void GetFlagfromServer()
 	{
 		// The flag page answers with an image URL, which a second request then downloads.
-		string uriForScore = _FlagPageUrl+RemoveSpace(mCountryName);
-		WWW www2 = new WWW(uriForScore.Trim()); 
+		string uriForFlag = _FlagPageUrl+RemoveSpace(mCountryName);
+		WWW www2 = new WWW(uriForFlag.Trim()); 
 		StartCoroutine(WaitForRequestFlagLink(www2));
 		
 	}
@@ -495,8 +495,8 @@ public class SubmitScore : MonoBehaviour
 	}
 	void GetCountryNameFromSever()
 	{
-		string uriForScore = "http://scoreserver.example/score/TopTenScore.aspx?ScoreModule=1";
-		WWW www2 = new WWW(uriForScore); 
+		string uriForCountry = "http://scoreserver.example/score/TopTenScore.aspx?ScoreModule=1";
+		WWW www2 = new WWW(uriForCountry); 
 		StartCoroutine(WaitForCountry(www2));
 		
 	}
